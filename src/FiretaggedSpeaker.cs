@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component adds no behaviour.
+/// </summary>
+public class FiretaggedSpeaker : MonoBehaviour {
+
+    Transform _transform;
+    AudioSource _audioSource;
+
+    // Use this for initialization
+    void Start () {
+
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
