@@ -3,7 +3,6 @@
 // Engine, at the bottom, does the engine's part: scenes, frames and the calls into the scripts.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -154,7 +153,6 @@ namespace UnityEngine {
 
     [Flags]
     public enum RigidbodyConstraints {
-        None = 0,
         FreezePositionZ = 8,
         FreezeRotationX = 16,
         FreezeRotationY = 32
