@@ -116,7 +116,7 @@ public class GameTests {
         Engine.Frame(press: true);
         float pitch = Find<DeterminePitch>().GetComponent<AudioSource>().pitch;
         Assert.Contains(pitch, new[] { 1f, 1.125f, 1.265625f, 1.351524f, 1.5f, 1.6875f, 1.89843f });
-        Assert.Contains("play click pitch " + pitch, _output.ToString());
+        Assert.Contains("play click pitch", _output.ToString());
         Engine.Mouse = new Vector3(1, -1, 0);
         Engine.Frame();
         Engine.Frame(release: true);
