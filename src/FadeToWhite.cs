@@ -29,7 +29,7 @@ public class FadeToWhite : MonoBehaviour {
         if (!moveToWhite) {
             currentColor = GetComponent<Camera>().backgroundColor;
             if (currentColor == Color.black) {
-                moveToWhite = false;
+                moveToWhite = true;
             }
             _camera.backgroundColor = Color.Lerp(currentColor, Color.black, Time.deltaTime * speed);
         }
