@@ -26,9 +26,9 @@ public class TextMovability : MonoBehaviour {
     void OnMouseDown() {
 
         held = true;
-        currentSpriteLevel = currentSpriteLevel -= 0.1f;
+        currentSpriteLevel -= 0.1f;
         // Successive grabs of one sprite spin opposite ways.
-        rotationDirection = rotationDirection *= -1;
+        rotationDirection *= -1;
 
         noise_click.GetComponent<AudioSource>().Play();
         pitchChanger.PitchChange(myNoteInt);
