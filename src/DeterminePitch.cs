@@ -17,8 +17,7 @@ public class DeterminePitch : MonoBehaviour {
     /// Int Random.Range leaves out its upper bound, so this returns 0 to 5.
     /// </summary>
     public int GetPitch() {
-        int noteInt = Random.Range(0, 6);
-        return noteInt;
+        return Random.Range(0, 6);
     }
 
     /// <summary>

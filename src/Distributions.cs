@@ -14,8 +14,7 @@ public class Distributions : MonoBehaviour {
         for (x2 = 0; Mathf.Abs(x1) > Mathf.Abs(x2);
             x1 = Random.Range(-dev, dev), x2 = Random.Range(-dev, dev)) {
         }
-        float returnedAverage = average + x1;
-        return returnedAverage;
+        return average + x1;
     }
 
     // Use this for initialization

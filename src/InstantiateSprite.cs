@@ -33,9 +33,9 @@ public class InstantiateSprite : MonoBehaviour {
             // Keeps the sprite in its plane: it falls under gravity and can only spin about Z.
             _rigidbody.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 
-            BoxCollider _boxCollider = spriteObject.AddComponent<BoxCollider>();
+            spriteObject.AddComponent<BoxCollider>();
 
-            TextMovability _textMovability = spriteObject.AddComponent<TextMovability>();
+            spriteObject.AddComponent<TextMovability>();
 
             RandomHorizontal(spriteObject);
            
