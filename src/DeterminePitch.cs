@@ -25,7 +25,7 @@ public class DeterminePitch : MonoBehaviour {
     /// before Start runs.
     /// </summary>
     public void PitchChange(int noteInt) {
-        _audioSource.GetComponent<AudioSource>().pitch = pitches[noteInt];
+        _audioSource.pitch = pitches[noteInt];
     }
 
     // Use this for initialization

@@ -30,7 +30,7 @@ public class TextMovability : MonoBehaviour {
         // Successive grabs of one sprite spin opposite ways.
         rotationDirection *= -1;
 
-        noise_click.GetComponent<AudioSource>().Play();
+        noise_click.Play();
         pitchChanger.PitchChange(myNoteInt);
 
     }
